@@ -56,6 +56,11 @@ public class scrollScript : MonoBehaviour {
         pos.x += width + randomValue / 2;
         transform.position = pos;
         childRenderer.enabled = true;
+        foreach (PlantScript plant in GetComponentsInChildren<PlantScript>())
+        {
+            plant.addPlantToPipe(plant.transform.parent.gameObject, plant.name, 0);
+            plant.show();
+        }
     }
 
 
