@@ -144,7 +144,7 @@ public class ScoreMenu : MonoBehaviour {
 				updateShareScore = true;
 			}
 
-			GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(scoreToShare, "LEADERBOARD_ID", null);
+			GooglePlayGames.PlayGamesPlatform.Instance.ReportScore(scoreToShare, "YOUR_LEADERBOARD_ID", null);
 			if (Debug.isDebugBuild) {
 				Debug.Log("FLABOOM score: score:" + Score.score + " Highscore:" + Score.highScore + " Shared To GameCenter:"+scoreToShare);
 			}		
