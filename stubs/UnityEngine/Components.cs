@@ -29,12 +29,6 @@ namespace UnityEngine
 				return v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1;
 			}
 		}
-
-		internal override void Remap(Dictionary<object, object> map)
-		{
-			if (shared != null)
-				shared = new Material { color = shared.color };
-		}
 	}
 
 	public class SpriteRenderer : Renderer
@@ -86,9 +80,8 @@ namespace UnityEngine
 
 	public class Animator : Component
 	{
-		public string lastTrigger { get; private set; }
-		public void SetTrigger(string name) { lastTrigger = name; }
 		// No clips are played, so a trigger switches at once.
+		public void SetTrigger(string name) { }
 		public bool IsInTransition(int layer) { return false; }
 	}
 

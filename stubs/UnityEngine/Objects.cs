@@ -1,5 +1,4 @@
 // Stand-in for Unity's object model: objects, game objects, components, transforms and behaviours.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,8 +15,9 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject clone = ((GameObject)original).Clone(null);
+			GameObject clone = ((GameObject)original).Clone();
 			clone.name = original.name + "(Clone)";
+			clone.transform.parentTransform = null;
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
 			return clone;
@@ -94,26 +94,15 @@ namespace UnityEngine
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.ActiveObjects().Where(o => o.tag == tag).ToArray(); }
 
-		// Copies this object with its components and children; references inside the copied tree
-		// point to the copies, as Unity's Instantiate does.
-		internal GameObject Clone(Dictionary<object, object> map)
+		// Copies this object with its components and children.
+		internal GameObject Clone()
 		{
-			bool root = map == null;
-			map = map ?? new Dictionary<object, object>();
 			GameObject copy = (GameObject)Copy();
-			copy.destroyed = false;
-			map[this] = copy;
-			copy.components = components.Select(c => { Component cc = (Component)c.Copy(); map[c] = cc; cc.gameObject = copy; return cc; }).ToList();
+			copy.components = components.Select(c => { Component cc = (Component)c.Copy(); cc.gameObject = copy; return cc; }).ToList();
 			Engine.objects.Add(copy);
-			copy.transform.children = transform.children.Select(t => t.gameObject.Clone(map).transform).ToList();
+			copy.transform.children = transform.children.Select(t => t.gameObject.Clone().transform).ToList();
 			foreach (Transform t in copy.transform.children)
 				t.parentTransform = copy.transform;
-			if (root)
-			{
-				copy.transform.parentTransform = null;
-				foreach (Component c in map.Values.OfType<Component>())
-					c.Remap(map);
-			}
 			return copy;
 		}
 	}
@@ -135,17 +124,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 
-		// After a copy: fields that point into the copied tree are pointed at the copies.
-		internal virtual void Remap(Dictionary<object, object> map)
-		{
-			for (Type t = GetType(); t != typeof(Component); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					object v = f.GetValue(this), copy;
-					if (v != null && map.TryGetValue(v, out copy))
-						f.SetValue(this, copy);
-				}
-		}
 	}
 
 	public enum Space { World, Self }
@@ -173,7 +151,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
 		public Vector3 position
@@ -196,8 +173,6 @@ namespace UnityEngine
 			Vector3 v = new Vector3(x, y, z);
 			position = position + (space == Space.World ? v : rotation * v);
 		}
-
-		internal override void Remap(Dictionary<object, object> map) { }
 	}
 
 	public class YieldInstruction { }
