@@ -54,7 +54,7 @@ public static class SceneBuilder
 		return box;
 	}
 
-	static void Digits<T>(T script, Sprite[] digits) where T : Component
+	static void Digits<T>(T script) where T : Component
 	{
 		string[] names = { "zero", "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" };
 		for (int i = 0; i < 10; i++)
@@ -114,13 +114,13 @@ public static class SceneBuilder
 
 		GameObject score = Obj("score", cam, 0, 4.5f, 1);
 		Score scoreScript = score.AddComponent<Score>();
-		Digits(scoreScript, null);
+		Digits(scoreScript);
 		scoreScript.audioScored = Clip("point");
 		score.AddComponent<AudioSource>();
 		DigitRow(score, "digit", 3, 0.3f, 0);
 
 		GameObject credit = Obj("credit", cam, -1.5f, 5.3f, 1, "credit");
-		Digits(credit.AddComponent<ScoreCoin>(), null);
+		Digits(credit.AddComponent<ScoreCoin>());
 		DigitRow(credit, "coin", 6, 0, 0);
 
 		BuildStartScreen(cam);
@@ -189,7 +189,7 @@ public static class SceneBuilder
 	{
 		GameObject root = Obj("scoreMenu", cam, 0, 0, 1);
 		ScoreMenu menu = root.AddComponent<ScoreMenu>();
-		Digits(menu, null);
+		Digits(menu);
 		menu.medalGold = S("medalGold");
 		menu.medalSilver = S("medalSilver");
 		menu.medalLowSilver = S("medalLowSilver");
@@ -200,10 +200,11 @@ public static class SceneBuilder
 
 		// Child order matters: [1] the sliding panel, [2] the game-over title, [3] the results.
 		GameObject panel = Obj("scorePanel", root, 0, 8);
-		Sprite("gameOver", panel, 0, 6.5f, "gameOver").tag = "GameOver";
-		panel.transform.GetChild(0).localScale = new Vector3(0.4f, 0.4f, 1);
+		GameObject gameOver = Sprite("gameOver", panel, 0, 6.5f, "gameOver");
+		gameOver.tag = "GameOver";
+		gameOver.transform.localScale = new Vector3(0.4f, 0.4f, 1);
 		GameObject board = Sprite("sharePanel", panel, 0, 4, "board");
-		Sprite("medal", board, -1, 0, "medalBronze").GetComponent<SpriteRenderer>().sprite = null;
+		Sprite("medal", board, -1, 0, "medalBronze");
 		Sprite("new", board, 0.8f, 0.4f, "new");
 		DigitRow(board, "score", 3, 1.5f, 0.3f);
 		DigitRow(board, "best", 3, 1.5f, -0.4f);

@@ -27,6 +27,7 @@ namespace UnityEngine
 		public static IEnumerable<GameObject> Objects { get { return ActiveObjects(); } }
 
 		internal static IEnumerable<GameObject> ActiveObjects() { return objects.Where(o => o.activeInHierarchy).ToList(); }
+		internal static List<T> ActiveComponents<T>() { return ActiveObjects().SelectMany(o => o.components).OfType<T>().ToList(); }
 		internal static void Say(string line) { Console.WriteLine(line); }
 
 		// A new app start: an empty scene, fresh time and physics, PlayerPrefs read from dataPath.
@@ -110,7 +111,7 @@ namespace UnityEngine
 			Resume(false);
 			Each("OnGUI");
 			Resume(true);
-			foreach (Renderer r in ActiveObjects().SelectMany(o => o.components).OfType<Renderer>())
+			foreach (Renderer r in ActiveComponents<Renderer>())
 			{
 				bool visible = r.isVisible, was;
 				if (seen.TryGetValue(r, out was) && was && !visible)
@@ -132,11 +133,9 @@ namespace UnityEngine
 			Input.keys.Clear();
 		}
 
-		static IEnumerable<MonoBehaviour> Behaviours() { return ActiveObjects().SelectMany(o => o.components).OfType<MonoBehaviour>().ToList(); }
-
 		static void StartAll()
 		{
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in ActiveComponents<MonoBehaviour>())
 				if (!b.started && b.gameObject.activeInHierarchy)
 				{
 					b.started = true;
@@ -148,7 +147,7 @@ namespace UnityEngine
 
 		static void Each(string message)
 		{
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in ActiveComponents<MonoBehaviour>())
 				if (b.started && b.gameObject.activeInHierarchy)
 					b.Call(message);
 		}
@@ -159,7 +158,9 @@ namespace UnityEngine
 			{
 				if (c.done || !c.owner.gameObject.activeInHierarchy)
 					coroutines.Remove(c);
-				else if (endOfFrame == c.wait is WaitForEndOfFrame && (c.wait is WaitForSeconds ? Time.time >= c.until - 1e-4f : c.frame < frame || endOfFrame))
+				// A wait ends when its scaled time has passed (give or take float rounding); null
+				// waits for the next frame.
+				else if (endOfFrame ? c.wait is WaitForEndOfFrame : c.wait is WaitForSeconds ? Time.time >= c.until - 1e-4f : c.wait == null && c.frame < frame)
 					c.Step();
 			}
 		}
@@ -167,7 +168,7 @@ namespace UnityEngine
 		static void PhysicsStep()
 		{
 			float dt = Time.deltaTime;
-			foreach (Rigidbody2D rb in ActiveObjects().Select(o => o.GetComponent<Rigidbody2D>()).Where(r => r != null))
+			foreach (Rigidbody2D rb in ActiveComponents<Rigidbody2D>())
 			{
 				Vector2 v = rb.velocity + (new Vector2(0, -9.81f * rb.gravityScale) + rb.force * (1 / rb.mass)) * dt;
 				rb.velocity = v * (1 / (1 + dt * rb.drag));
@@ -175,7 +176,7 @@ namespace UnityEngine
 				rb.force = Vector2.zero;
 			}
 
-			List<Collider2D> colliders = ActiveObjects().SelectMany(o => o.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
+			List<Collider2D> colliders = ActiveComponents<Collider2D>().Where(c => c.enabled).ToList();
 			HashSet<Tuple<Collider2D, Collider2D>> now = new HashSet<Tuple<Collider2D, Collider2D>>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
@@ -205,8 +206,7 @@ namespace UnityEngine
 		// The live collider under a world point, nearest the camera.
 		internal static Collider2D ColliderAt(Vector2 point)
 		{
-			return ActiveObjects().SelectMany(o => o.components).OfType<Collider2D>()
-				.Where(c => c.OverlapPoint(point)).OrderBy(c => c.transform.position.z).FirstOrDefault();
+			return ActiveComponents<Collider2D>().Where(c => c.OverlapPoint(point)).OrderBy(c => c.transform.position.z).FirstOrDefault();
 		}
 
 		static void DestroyNow(GameObject o)

@@ -28,7 +28,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Component
 		{
-			return Engine.ActiveObjects().SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+			return Engine.ActiveComponents<T>().FirstOrDefault();
 		}
 
 		internal Object Copy() { return (Object)MemberwiseClone(); }
