@@ -7,19 +7,12 @@ using UnityEngine;
 namespace Soomla.Store {
 
 	public static class StoreEvents {
-		public static event Action OnSoomlaStoreInitialized;
-		public static event Action<PurchasableVirtualItem, string> OnItemPurchased;
-		public static event Action<EquippableVG> OnGoodEquipped, OnGoodUnEquipped;
-		public static event Action<List<MarketItem>> OnMarketItemsRefreshFinished;
-		public static event Action<VirtualCurrency, int, int> OnCurrencyBalanceChanged;
-		public static event Action<string> OnUnexpectedErrorInStore;
-
-		internal static void Initialized() { OnSoomlaStoreInitialized?.Invoke(); }
-		internal static void Purchased(PurchasableVirtualItem i) { OnItemPurchased?.Invoke(i, ""); }
-		internal static void Equipped(EquippableVG g, bool on) { (on ? OnGoodEquipped : OnGoodUnEquipped)?.Invoke(g); }
-		internal static void Refreshed(List<MarketItem> m) { OnMarketItemsRefreshFinished?.Invoke(m); }
-		internal static void Balance(VirtualCurrency c, int b, int a) { OnCurrencyBalanceChanged?.Invoke(c, b, a); }
-		internal static void Error(string m) { OnUnexpectedErrorInStore?.Invoke(m); }
+		public static Action OnSoomlaStoreInitialized;
+		public static Action<PurchasableVirtualItem, string> OnItemPurchased;
+		public static Action<EquippableVG> OnGoodEquipped, OnGoodUnEquipped;
+		public static Action<List<MarketItem>> OnMarketItemsRefreshFinished;
+		public static Action<VirtualCurrency, int, int> OnCurrencyBalanceChanged;
+		public static Action<string> OnUnexpectedErrorInStore;
 	}
 
 	public static class StoreInfo {
@@ -54,7 +47,7 @@ namespace Soomla.Store {
 			VirtualItem item = StoreInfo.GetItem(itemId);
 			int balance = GetItemBalance(itemId) + amount;
 			PlayerPrefs.SetInt("soomla.balance." + itemId, balance);
-			if (item is VirtualCurrency) StoreEvents.Balance((VirtualCurrency)item, balance, amount);
+			if (item is VirtualCurrency) StoreEvents.OnCurrencyBalanceChanged?.Invoke((VirtualCurrency)item, balance, amount);
 		}
 
 		public static void BuyItem(string itemId) {
@@ -64,18 +57,18 @@ namespace Soomla.Store {
 				if (GetItemBalance(price.TargetItemId) < price.Amount) throw new InsufficientFundsException();
 				GiveItem(price.TargetItemId, -price.Amount);
 				GiveItem(itemId, 1);
-				StoreEvents.Purchased(item);
+				StoreEvents.OnItemPurchased?.Invoke(item, "");
 				return;
 			}
 			string productId = ((PurchaseWithMarket)item.PurchaseType).MarketItem.ProductId;
 			Console.WriteLine("billing " + productId + (SoomlaStore.MarketPaysForTests ? " paid" : " unpaid"));
 			if (!SoomlaStore.MarketPaysForTests) {
-				StoreEvents.Error("Purchase of " + productId + " not paid");
+				StoreEvents.OnUnexpectedErrorInStore?.Invoke("Purchase of " + productId + " not paid");
 				return;
 			}
 			VirtualCurrencyPack pack = (VirtualCurrencyPack)item;
 			GiveItem(pack.CurrencyItemId, pack.CurrencyAmount);
-			StoreEvents.Purchased(item);
+			StoreEvents.OnItemPurchased?.Invoke(item, "");
 		}
 
 		public static bool IsVirtualGoodEquipped(string itemId) { return PlayerPrefs.GetInt("soomla.equipped." + itemId) == 1; }
@@ -83,7 +76,7 @@ namespace Soomla.Store {
 		static void SetEquipped(string itemId, bool on) {
 			EquippableVG good = (EquippableVG)StoreInfo.GetItem(itemId);
 			PlayerPrefs.SetInt("soomla.equipped." + itemId, on ? 1 : 0);
-			StoreEvents.Equipped(good, on);
+			(on ? StoreEvents.OnGoodEquipped : StoreEvents.OnGoodUnEquipped)?.Invoke(good);
 		}
 
 		public static void EquipVirtualGood(string itemId) {
@@ -102,7 +95,7 @@ namespace Soomla.Store {
 
 		public static void Initialize(IStoreAssets assets) {
 			StoreInfo.SetAssets(assets);
-			StoreEvents.Initialized();
+			StoreEvents.OnSoomlaStoreInitialized?.Invoke();
 		}
 
 		public static void StartIabServiceInBg() {
@@ -114,7 +107,7 @@ namespace Soomla.Store {
 				m.MarketPriceAndCurrency = "$" + m.Price.ToString("0.00", CultureInfo.InvariantCulture);
 				marketItems.Add(m);
 			}
-			StoreEvents.Refreshed(marketItems);
+			StoreEvents.OnMarketItemsRefreshFinished?.Invoke(marketItems);
 		}
 
 		public static void StopIabServiceInBg() { Console.WriteLine("billing stopped"); }
