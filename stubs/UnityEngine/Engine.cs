@@ -52,7 +52,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject o in objects.ToList())
 				DestroyNow(o);
-			objects.Clear();
 			coroutines.Clear();
 			contacts.Clear();
 			seen.Clear();

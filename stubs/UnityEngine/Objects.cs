@@ -123,7 +123,6 @@ namespace UnityEngine
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-
 	}
 
 	public enum Space { World, Self }
