@@ -142,7 +142,7 @@ public static class SceneBuilder
 		Box(start.shopBtn, 1, 0.6f);
 		start.addonBtn = Sprite("addonBtn", screen, 1, -4.2f, "addonBtn");
 		Box(start.addonBtn, 1, 0.6f);
-		Sprite("quit", screen, 0, 0, "quit", true, -1).tag = "quit";
+		Sprite("quit", cam, 0, 0, "quit").tag = "quit";
 
 		start.shopMenu = Sprite("shopMenu", screen, 0, -3, "shopMenu");
 		Box(start.shopMenu, 5, 6);

@@ -248,6 +248,7 @@ public class JobTests : GameTest
 		Assert.Equal(5, StoreInventory.GetItemBalance("coin"));
 		Assert.True(Named("beard").renderer.enabled);
 		Assert.DoesNotContain(Engine.Objects, o => o.name == "addonMenu");
+		Assert.False(Named("quit").renderer.enabled);
 
 		Run("tap addonBtn", "wait 0.7", "tap addonMenu_beard", "wait 0.5");
 		Assert.False(StoreInventory.IsVirtualGoodEquipped("beard"));
