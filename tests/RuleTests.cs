@@ -162,5 +162,9 @@ public class RuleTests : GameTest
 		Run("tap coinShopBtn", "wait 0.7", "tap shopMenu_coin_250", "wait 0.5");
 		Assert.Equal(250, StoreInventory.GetItemBalance("coin"));
 		Assert.Equal(new[] { "0", "5", "2" }, new[] { "coin0", "coin1", "coin2" }.Select(SpriteOf));
+
+		// The store's purchase event for a pack reaches StartScreen without throwing.
+		StoreInventory.BuyItem("coin_75");
+		Assert.Equal(325, StoreInventory.GetItemBalance("coin"));
 	}
 }

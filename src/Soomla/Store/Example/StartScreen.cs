@@ -319,6 +319,11 @@ namespace Soomla.Store.Example
 
 		public void onItemPurchased (PurchasableVirtualItem pvi, string payload)
 		{
+			// A currency pack has no category, so only goods go on to be equipped.
+			if (pvi is VirtualCurrencyPack) {
+				return;
+			}
+
 			// Every purchased good from these three categories is equipped at once.
 			if (Shop.GLASSES_CATEGORY.Name == StoreInfo.GetCategoryForVirtualGood (pvi.ItemId).Name) {
 				StoreInventory.EquipVirtualGood (pvi.ItemId);
