@@ -135,6 +135,7 @@ public class menuShare : MonoBehaviour {
         screenshotTaken = true;
 
         byte[] data = texture.EncodeToPNG();
+        Destroy(texture);
 
         // The file name is always the same, so each capture overwrites the last one.
         File.WriteAllBytes(Application.persistentDataPath + "/Screenshot.png", data);
@@ -148,6 +149,7 @@ public class menuShare : MonoBehaviour {
         texture.Apply();
 
 		byte[] data = texture.EncodeToPNG();
+		Destroy(texture);
 
 		File.WriteAllBytes(Application.persistentDataPath + "/Screenshot.png", data);
 		// The flag is set only after the file is written.

@@ -23,7 +23,7 @@ namespace UnityEngine
 			return clone;
 		}
 
-		public static void Destroy(Object obj) { Engine.destroyQueue.Add((GameObject)obj); }
+		public static void Destroy(Object obj) { if (obj is GameObject) Engine.destroyQueue.Add((GameObject)obj); else obj.destroyed = true; }
 		public static void DestroyObject(Object obj) { Destroy(obj); }
 
 		public static T FindObjectOfType<T>() where T : Component
