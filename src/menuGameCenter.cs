@@ -81,13 +81,13 @@ public class menuGameCenter : MonoBehaviour
 			if (Debug.isDebugBuild)
 				Debug.Log ("Authenticated");
 
-			// On first sign-in the score is saved before the leaderboard is shown.
+			// On first sign-in the score is saved before the leaderboard is shown; the flag is set
+			// first, so a leaderboard that fails to show clears it again.
 			if (!gameCenterLoggedIn) {
+				gameCenterLoggedIn = true;
 				ScoreMenu.saveScore ();
 				showLeaderBoard ();
 			}
-			
-			gameCenterLoggedIn = true;
 		} else {
 			gameCenterLoggedIn = false;
 		}
