@@ -48,7 +48,7 @@ public class Intro : MonoBehaviour {
 										bannerView = null;
 								}
 						}
-						yield return new WaitForSeconds (delayTime / 1f);
+						yield return new WaitForSeconds (delayTime);
 						showChildrenByName ("child1", true);
 						yield return new WaitForSeconds (delayTime / 2f);
 						showChildrenByName ("child2", true);
@@ -106,7 +106,7 @@ public class Intro : MonoBehaviour {
 		{
 				// Alpha rises from 0 to 1 over delayTime, based on scaled time since startup.
 				if(Time.time <delayTime)
-					transform.renderer.material.color = new Color(1,1,1, Time.time/delayTime);
+					renderer.material.color = new Color(1,1,1, Time.time/delayTime);
 		}
 
 

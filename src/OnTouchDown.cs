@@ -8,7 +8,6 @@ public class OnTouchDown : MonoBehaviour {
 	
 		void Update() {
 				RaycastHit hit;
-				hit = new RaycastHit();
 				
 				// Screen Touches
 				for(int i = 0; i < Input.touchCount; ++i) {

@@ -108,7 +108,7 @@ public class PlantScript : MonoBehaviour {
 	public void addPlantToPipe(GameObject pipe, string prefLab, int pipeIndex){
 		// GetComponentsInChildren includes the pipe itself at index 0, so pipeIndex 0 parents the
 		// plant to the pipe root.
-		Transform parent = pipe.GetComponentsInChildren<Transform>()[pipeIndex].transform;
+		Transform parent = pipe.GetComponentsInChildren<Transform>()[pipeIndex];
 
 		gameObject.transform.parent = parent;
 
@@ -128,7 +128,7 @@ public class PlantScript : MonoBehaviour {
 		position.x -= 0.05f;
 		// Places the plant at the parent's collider edge: half its height up for direction 1, down
 		// for -1, then 0.5 further out.
-		position.y += parent.transform.transform.collider2D.bounds.size.y /2 * direction;	
+		position.y += parent.collider2D.bounds.size.y /2 * direction;	
 		if(!isUp){
 			position.y += 0.5f;
 		}else{

@@ -112,16 +112,12 @@ public class Score : MonoBehaviour {
 		numbers[0] = (currentScore / 1) % 10;
 		numbers[1] = (currentScore / 10) % 10;
 		numbers[2] = (currentScore / 100) % 10;
-		int current;
 
 	
 
-		current = numbers[0];
-		assignValue (currentScore, current,0,spriteRenderer0);
-		current = numbers[1];
-		assignValue (currentScore, current,1,spriteRenderer1);
-		current = numbers[2];		
-		assignValue (currentScore, current,2,spriteRenderer2);
+		assignValue (currentScore, numbers[0],0,spriteRenderer0);
+		assignValue (currentScore, numbers[1],1,spriteRenderer1);
+		assignValue (currentScore, numbers[2],2,spriteRenderer2);
 	}
 
 		// Update is called once per frame

@@ -108,19 +108,12 @@ public class ScoreCoin : MonoBehaviour {
 		// Example: 123456 gives digits 6,5,4,3,2,1 from units upward.
 		numbers[5] = (currentScore / 100000) % 10;
 
-		int current;		
-		current = numbers[0];
-		assignValue (currentScore, current,0,spriteRenderer0);
-		current = numbers[1];
-		assignValue (currentScore, current,1,spriteRenderer1);
-		current = numbers[2];		
-		assignValue (currentScore, current,2,spriteRenderer2);
-		current = numbers[3];		
-		assignValue (currentScore, current,3,spriteRenderer3);
-		current = numbers[4];		
-		assignValue (currentScore, current,4,spriteRenderer4);
-		current = numbers[5];		
-		assignValue (currentScore, current,5,spriteRenderer5);
+		assignValue (currentScore, numbers[0],0,spriteRenderer0);
+		assignValue (currentScore, numbers[1],1,spriteRenderer1);
+		assignValue (currentScore, numbers[2],2,spriteRenderer2);
+		assignValue (currentScore, numbers[3],3,spriteRenderer3);
+		assignValue (currentScore, numbers[4],4,spriteRenderer4);
+		assignValue (currentScore, numbers[5],5,spriteRenderer5);
 	}
 
 

@@ -224,14 +224,9 @@ public class ScoreMenu : MonoBehaviour {
 		spriteRenderer0.enabled = false;
 		spriteRenderer1.enabled = false;
 		spriteRenderer2.enabled = false;
-
-		int current;
 	
-		current = numbers[0];
-		assignValue (currentScore, current,0,spriteRenderer0);
-		current = numbers[1];
-		assignValue (currentScore, current,1,spriteRenderer1);
-		current = numbers[2];		
-		assignValue (currentScore, current,2,spriteRenderer2);
+		assignValue (currentScore, numbers[0],0,spriteRenderer0);
+		assignValue (currentScore, numbers[1],1,spriteRenderer1);
+		assignValue (currentScore, numbers[2],2,spriteRenderer2);
 	}
 }

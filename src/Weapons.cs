@@ -30,7 +30,7 @@ public class Weapons : MonoBehaviour
 		if (fire) {
 			// Any value above zero starts the muzzle flash timer in fireButton.
 			fireButton.deltaTimeStop = 0.01f;
-			GameObject fireBall = Instantiate (bullet, new Vector3 (bullet.transform.position.x + (i * distance), bullet.transform.position.y, bullet.transform.position.z), bullet.transform.parent.transform.rotation) as GameObject;
+			GameObject fireBall = Instantiate (bullet, new Vector3 (bullet.transform.position.x + (i * distance), bullet.transform.position.y, bullet.transform.position.z), bullet.transform.parent.rotation) as GameObject;
 			fireBall.SetActive (true);
 			
 

@@ -129,7 +129,7 @@ namespace Soomla.Store.Example
 						alpha = time;
 					}
 
-					sprQuit.transform.renderer.material.color = new Color (1f, 1f, 1f, alpha);
+					sprQuit.renderer.material.color = new Color (1f, 1f, 1f, alpha);
 			
 					// The sprite is hidden and the state reset at 0.2 s left, so alpha never
 					// reaches zero.
@@ -311,10 +311,7 @@ namespace Soomla.Store.Example
 
 		public void onUnexpectedErrorInStore (string message)
 		{
-			string msg = string.Empty;
-			msg = "Problem communicating with the Google Play Store.";
-
-			new MobileNativeMessage ("Problem", msg);
+			new MobileNativeMessage ("Problem", "Problem communicating with the Google Play Store.");
 		}
 
 		public void onItemPurchased (PurchasableVirtualItem pvi, string payload)
