@@ -33,31 +33,31 @@ public class AddonScript : MonoBehaviour {
 						Gun.GetComponent<SpriteRenderer>().sprite = gunGolden;
 						changeLocalPosition(Gun.transform,-0.028f,0.060f,-4);
 						changeLocalPosition(FireAnim.transform,0.245f,0.082f,0);
-						changeBoxColiderSize(Gun, 0.41f, 0.24f, 0, 0);
+						changeBoxColliderSize(Gun, 0.41f, 0.24f, 0, 0);
 						weaponsScript.config(1, itemId, false);
 				} else if (itemId == "ak47") {
 						Gun.GetComponent<SpriteRenderer>().sprite = gunAK;
 						changeLocalPosition(Gun.transform,-0.028f,0.060f,0);
 						changeLocalPosition(FireAnim.transform,0.395f,0.079f,0);
-						changeBoxColiderSize(Gun, 0.71f ,0.20f ,0.09f, 0.04f);
+						changeBoxColliderSize(Gun, 0.71f ,0.20f ,0.09f, 0.04f);
 						weaponsScript.config(2, itemId, true);
 				} else if (itemId == "mg") {
 						Gun.GetComponent<SpriteRenderer>().sprite = gunMG;
 						changeLocalPosition(Gun.transform,-0.068f,0.0524f,0);
 						changeLocalPosition(FireAnim.transform,0.467f,0.083f,0);
-						changeBoxColiderSize(Gun, 0.68f ,0.20f ,0.09f, 0.07f);
+						changeBoxColliderSize(Gun, 0.68f ,0.20f ,0.09f, 0.07f);
 						weaponsScript.config(3, itemId, true);
 				} else if (itemId == "machine") {
 						Gun.GetComponent<SpriteRenderer>().sprite = gunMachine;
 					changeLocalPosition(Gun.transform,-0.1f,0.0830f,-4);						
 						changeLocalPosition(FireAnim.transform,0.469f,0.0485f,0);
-						changeBoxColiderSize(Gun, 0.68f ,0.20f ,0.09f, 0.07f);
+						changeBoxColliderSize(Gun, 0.68f ,0.20f ,0.09f, 0.07f);
 						weaponsScript.config(5, itemId, true);
 				} else if (itemId == "defaultgun") {
 						Gun.GetComponent<SpriteRenderer>().sprite = gunDefault;
 						changeLocalPosition(Gun.transform,-0.028f,0.060f,-4);
 						changeLocalPosition(FireAnim.transform,0.245f,0.082f,0);
-					changeBoxColiderSize(Gun, 0.41f, 0.24f, 0, 0);
+					changeBoxColliderSize(Gun, 0.41f, 0.24f, 0, 0);
 						weaponsScript.config(1, itemId, false);
 
 				}
@@ -102,7 +102,7 @@ foreach (Transform t in ts)if (t.gameObject.name == withName) return t.gameObjec
 		/// The object must carry a BoxCollider2D, or the cast throws. Center and size are both
 		/// replaced, in collider-local units.
 		/// </summary>
-		public void changeBoxColiderSize(GameObject obj,float x,float y, float centerX, float centerY)
+		public void changeBoxColliderSize(GameObject obj,float x,float y, float centerX, float centerY)
 		{
 			BoxCollider2D box = (BoxCollider2D)obj.collider2D;
 			box.center = new Vector2(centerX, centerY);
@@ -114,11 +114,11 @@ foreach (Transform t in ts)if (t.gameObject.name == withName) return t.gameObjec
 		/// </summary>
 		public static void changeLocalPosition(Transform transform,float x,float y, float z)
 		{
-				Vector3 localPostion = transform.localPosition;
-				localPostion.x = x;
-				localPostion.y = y;
-				localPostion.z = z;
-				transform.localPosition = localPostion;
+				Vector3 localPosition = transform.localPosition;
+				localPosition.x = x;
+				localPosition.y = y;
+				localPosition.z = z;
+				transform.localPosition = localPosition;
 		}
 
 

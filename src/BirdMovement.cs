@@ -235,7 +235,7 @@ public class BirdMovement : MonoBehaviour
 			// first one.
 			if(!dead){
 				audio.PlayOneShot (audioCrash);
-				StartCoroutine(wait ());
+				StartCoroutine(crashFlash ());
 			}
 
 			dead = true;
@@ -245,7 +245,7 @@ public class BirdMovement : MonoBehaviour
 	/// <summary>
 	/// Needs a "Flash" tagged object with at least one child, or GetChild throws.
 	/// </summary>
-	private IEnumerator wait(){
+	private IEnumerator crashFlash(){
 		GameObject flashBox = GameObject.FindWithTag("Flash");
 		GameObject flash = flashBox.transform.GetChild(0).gameObject;
 

@@ -58,40 +58,40 @@ public class Score : MonoBehaviour {
 
 	}
 
-	void assignValue(int score, int currentScore, int i, SpriteRenderer spriteRenderer)
+	void assignValue(int score, int digit, int i, SpriteRenderer spriteRenderer)
 	{
 
 		if (score < 1000) {
 			// A zero is drawn only where it is a real digit: always for units, for tens from 10,
 			// hundreds from 100. Example: 5 draws just the units renderer.
-			if (currentScore == 0 && (i == 0 || score > 9 && i == 1 || score > 99 && i == 2 || score > 999 && i == 3)) {
+			if (digit == 0 && (i == 0 || score > 9 && i == 1 || score > 99 && i == 2 || score > 999 && i == 3)) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = zero;
-			} else if (currentScore == 1) {
+			} else if (digit == 1) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = one;
-			} else if (currentScore == 2) {
+			} else if (digit == 2) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = two;
-			} else if (currentScore == 3) {
+			} else if (digit == 3) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = three;
-			} else if (currentScore == 4) {
+			} else if (digit == 4) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = four;
-			} else if (currentScore == 5) {
+			} else if (digit == 5) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = five;
-			} else if (currentScore == 6) {
+			} else if (digit == 6) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = six;
-			} else if (currentScore == 7) {
+			} else if (digit == 7) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = seven;
-			} else if (currentScore == 8) {
+			} else if (digit == 8) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = eight;
-			} else if (currentScore == 9) {
+			} else if (digit == 9) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = nine;
 			}

@@ -44,7 +44,7 @@ public class ScoreCoin : MonoBehaviour {
 	}
 
 	
-	void assignValue(int score, int currentScore, int i, SpriteRenderer spriteRenderer)
+	void assignValue(int score, int digit, int i, SpriteRenderer spriteRenderer)
 	{
 		
 		// Each renderer is first hidden, so a digit not matched below, such as a leading zero,
@@ -53,34 +53,34 @@ public class ScoreCoin : MonoBehaviour {
 			spriteRenderer.enabled = false;
 			// Zeros draw only past the matching power of ten. Example: 1005 shows 1,0,0,5 and
 			// leaves the two highest renderers off.
-			if (currentScore == 0 && (i == 0 || score > 9 && i == 1 || score > 99 && i == 2 || score > 999 && i == 3 || score > 9999 && i == 4|| score > 99999 && i == 5|| score > 999999 && i == 6)) {
+			if (digit == 0 && (i == 0 || score > 9 && i == 1 || score > 99 && i == 2 || score > 999 && i == 3 || score > 9999 && i == 4|| score > 99999 && i == 5|| score > 999999 && i == 6)) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = zero;
-			} else if (currentScore == 1) {
+			} else if (digit == 1) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = one;
-			} else if (currentScore == 2) {
+			} else if (digit == 2) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = two;
-			} else if (currentScore == 3) {
+			} else if (digit == 3) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = three;
-			} else if (currentScore == 4) {
+			} else if (digit == 4) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = four;
-			} else if (currentScore == 5) {
+			} else if (digit == 5) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = five;
-			} else if (currentScore == 6) {
+			} else if (digit == 6) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = six;
-			} else if (currentScore == 7) {
+			} else if (digit == 7) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = seven;
-			} else if (currentScore == 8) {
+			} else if (digit == 8) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = eight;
-			} else if (currentScore == 9) {
+			} else if (digit == 9) {
 				spriteRenderer.enabled = true;
 				spriteRenderer.sprite = nine;
 			}

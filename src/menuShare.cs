@@ -82,7 +82,7 @@ public class menuShare : MonoBehaviour {
         }
         else
         {
-            StartCoroutine(makeSceenShotOnDevice("OMG! I got " + Score.score + " points in Flaboom game. Get it now on the \nApp Store: https://itunes.apple.com/AT/app/id" + StartGame.iOSappId + "\nGoogle Play: https://play.google.com/store/apps/details?id=" + StartGame.bundleId));
+            StartCoroutine(makeScreenshotOnDevice("OMG! I got " + Score.score + " points in Flaboom game. Get it now on the \nApp Store: https://itunes.apple.com/AT/app/id" + StartGame.iOSappId + "\nGoogle Play: https://play.google.com/store/apps/details?id=" + StartGame.bundleId));
         }
     }
 
@@ -141,7 +141,7 @@ public class menuShare : MonoBehaviour {
         File.WriteAllBytes(Application.persistentDataPath + "/Screenshot.png", data);
     }
 
-    IEnumerator makeSceenShotOnDevice(string text)
+    IEnumerator makeScreenshotOnDevice(string text)
     {
         yield return new WaitForEndOfFrame();
         Texture2D texture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);

@@ -62,10 +62,10 @@ namespace Soomla.Store.Example
 				{
 						try{
 
-							int anz = StoreInventory.GetItemBalance (item);
+							int balance = StoreInventory.GetItemBalance (item);
 						// A balance of 0 means the item is not owned, so it is bought. Without
 						// enough coins, the shop opens instead.
-						if(anz == 0){
+						if(balance == 0){
 						try{
 							StoreInventory.BuyItem (item);
 						}catch (InsufficientFundsException)

@@ -33,7 +33,7 @@ namespace Soomla.Store.Example
 		public Sprite dealBeard;
 		public GameObject sprQuit;
 		private bool inShop;
-		private int actualDiamonds;
+		private int coins;
 		bool animReady;
 		bool animStartForDefaultMenu;
 		private ScoreCoin scoreCoin;
@@ -67,7 +67,7 @@ namespace Soomla.Store.Example
 				init = true;
 				initShop ();
 			} else {
-				onSoomlaStoreIntitialized ();
+				onSoomlaStoreInitialized ();
 			}
 
 			inShop = false;
@@ -296,7 +296,7 @@ namespace Soomla.Store.Example
 		public void initShop ()
 		{
 			//register the needed events from the store.
-			StoreEvents.OnSoomlaStoreInitialized += onSoomlaStoreIntitialized;
+			StoreEvents.OnSoomlaStoreInitialized += onSoomlaStoreInitialized;
 			StoreEvents.OnItemPurchased += onItemPurchased;
 			StoreEvents.OnGoodEquipped += onGoodEquipped;
 			StoreEvents.OnGoodUnEquipped += onGoodUnEquipped;
@@ -373,7 +373,7 @@ namespace Soomla.Store.Example
 			}
 		}
 
-		public void onSoomlaStoreIntitialized ()
+		public void onSoomlaStoreInitialized ()
 		{
 
 			loadCurrentCoins ();
@@ -405,8 +405,8 @@ namespace Soomla.Store.Example
 
 		private void loadCurrentCoins ()
 		{
-			actualDiamonds = StoreInventory.GetItemBalance ("coin");
-			updateCoins (actualDiamonds);
+			coins = StoreInventory.GetItemBalance ("coin");
+			updateCoins (coins);
 		}
 
 		public void onMarketItemsRefreshFinished (List<MarketItem> marketItems)
