@@ -5,7 +5,7 @@ using System.IO;
 
 /// <summary>
 /// Share button. Hides the menu, captures the screen and opens the share sheet, then restores the
-/// menu and grants one coin.
+/// menu and makes a free-coin claim.
 /// </summary>
 public class menuShare : MonoBehaviour {
 

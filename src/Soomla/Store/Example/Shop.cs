@@ -9,15 +9,16 @@ namespace Soomla.Store.Example {
 public class Shop : IStoreAssets {
 
 	/** Static Final Members **/
-	public const string COIN_CURRENCY_ITEM_ID  = "coin";
-	public const string _75_COIN_PACK_PRODUCT_ID  = "coin_75";
-	public const string _250_COIN_PACK_PRODUCT_ID  = "coin_250";
-	public const string _500_COIN_PACK_PRODUCT_ID  = "coin_500";
 	/// <summary>
 	/// Item ids are store keys; PlantScript gives coins by the literal "coin", which must match
 	/// COIN_CURRENCY_ITEM_ID.
 	/// </summary>
-	public const string _1500_COIN_PACK_PRODUCT_ID  = "coin_1500";	public const string DEFAULTGLASS_ITEM_ID  = "defaultglass";
+	public const string COIN_CURRENCY_ITEM_ID  = "coin";
+	public const string _75_COIN_PACK_PRODUCT_ID  = "coin_75";
+	public const string _250_COIN_PACK_PRODUCT_ID  = "coin_250";
+	public const string _500_COIN_PACK_PRODUCT_ID  = "coin_500";
+	public const string _1500_COIN_PACK_PRODUCT_ID  = "coin_1500";
+	public const string DEFAULTGLASS_ITEM_ID  = "defaultglass";
 	public const string GLASS_ITEM_ID  = "glass";
 	public const string DEFAULTGUN_ITEM_ID  = "defaultgun";
 	public const string GOLDENGUN_ITEM_ID  = "goldengun";
